@@ -62,6 +62,9 @@ namespace PC.UI {
         private void OnGameReadyToPlay() {
             GameManager.RemoveOnGameReadyToPlayListenerIfWasInvoked(OnGameReadyToPlay);
             RebindViewControllerToViewManager(FindObjectOfType<PCWorldViewController>());
+            foreach (var view in ViewByType.Values) {
+                view.RegisterToControllers();
+            }
         }
 
         public void RebindViewControllerToViewManager(PCWorldViewController viewController) {

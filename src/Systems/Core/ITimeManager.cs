@@ -1,0 +1,6 @@
+namespace PC {
+
+    public interface ITimeManager {
+        int CurrentTick { get; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace PC.TerrainGrid {
+
+    public class PCClusterController {
+        public bool IsInTransferMode { get; set; }
+    }
+}

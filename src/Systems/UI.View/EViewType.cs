@@ -1,0 +1,10 @@
+namespace PC.UI {
+
+    public enum EViewType {
+        Default,
+        DepositGroup,
+        BuildingPriority,
+        NeedsFilter,
+        District
+    }
+}
