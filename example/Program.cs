@@ -52,9 +52,9 @@ while ((line = Console.ReadLine()) != null) {
     }
     game.Update();
     game.LateUpdate();
-    var grid = container.Resolve<PCTerrainGridSelectionController>();
     Console.WriteLine($"view {container.Resolve<PCViewManager>().GetActiveViewType} | world {worldView.ShownViewType}"
-        + $" | grid [{string.Join(", ", grid.VisibleOverlays)}] | heatmap {container.Resolve<PCHeatmapController>().HeatmapViewType}"
+        + $" | grid [{string.Join(", ", container.Resolve<PCTerrainGridSelectionController>().VisibleOverlays)}]"
+        + $" | heatmap {container.Resolve<PCHeatmapController>().HeatmapViewType}"
         + $" | districts selected {clusters.Count(cluster => cluster.IsSelected)}/{clusters.Count}"
         + $" | scavenging {(container.Resolve<PCDepositGroupSelectionController>().IsScavenging ? "on" : "off")}");
 }

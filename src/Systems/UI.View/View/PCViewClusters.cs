@@ -77,8 +77,7 @@ namespace PC.UI {
 
         public void CallDistrictViewToggleEventInTelemetry(bool toggleOn) {
             if (!TelemetryManager.HostIsInitialized) return;
-            var eventData = (TelemetryManager.Telemetry_Daytime, "Districts View", toggleOn, TimeManager.CurrentTick);
-            TelemetryManager.TrySetEvent("panel_toggled", eventData);
+            TelemetryManager.TrySetEvent("panel_toggled", (TelemetryManager.Telemetry_Daytime, "Districts View", toggleOn, TimeManager.CurrentTick));
         }
         
     }
