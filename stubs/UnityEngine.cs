@@ -36,7 +36,7 @@ namespace UnityEngine {
 
     public class ScriptableObject : Object {
         public static T CreateInstance<T>() where T : ScriptableObject {
-            return (T)Activator.CreateInstance(typeof(T));
+            return Activator.CreateInstance<T>();
         }
     }
 
